@@ -1,0 +1,7 @@
+/// <summary>
+/// LoadNextLevel is 0, so an uninitialised ActionAfterGroup value means LoadNextLevel.
+/// </summary>
+public enum SMWorkflowActionType {
+	LoadNextLevel,
+	LoadScreen
+}

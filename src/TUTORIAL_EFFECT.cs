@@ -1,0 +1,38 @@
+/// <summary>
+/// TE_MAX stays last so its value equals the number of effects, 31 here. Any new effect must go
+/// before it, or arrays sized by TE_MAX come up short.
+/// </summary>
+public enum TUTORIAL_EFFECT{
+/*00*/	TE_MEND01,
+/*01*/	TE_MITEM01,
+/*02*/	TE_MITEM02,
+/*03*/	TE_MITEM03,
+/*04*/	TE_MITEM04,
+/*05*/	TE_MMISS01,
+/*06*/	TE_MMISS02,
+/*07*/	TE_MTOUCH01,
+/*08*/	TE_MTOUCH02,
+/*09*/	TE_MTOUCH04,
+/*10*/	TE_MTOUCH05,
+/*11*/	TE_PEND01,
+/*12*/	TE_P01,
+/*13*/	TE_P02,
+/*14*/	TE_P03_1,
+/*15*/	TE_P03_2,
+/*16*/	TE_P04,
+/*17*/	TE_P05,
+/*18*/	TE_PPOP01,
+/*19*/	TE_PPOP02,
+/*20*/	TE_PPOP03,
+/*21*/	TE_PPOP04,
+/*22*/	TE_PPOP05,
+/*23*/	TE_S01,
+/*24*/	TE_S02,
+/*25*/	TE_S03,
+/*26*/	TE_S04,
+/*27*/	TE_STOUCH01,
+/*28*/	TE_PCURSOR01,
+/*29*/	TE_PCURSOR02,
+/*30*/	TE_PSTART,
+/*31*/	TE_MAX,
+}
