@@ -19,6 +19,7 @@ public class LoginMgr : SingletonMonoBehaviour<LoginMgr> {
 	private bool isLoginRetry;
 	private int heartCount;
 	private int heartRecoverNum;
+	private int presentHeartNum;
 	
 	void Start () {
 	
@@ -48,6 +49,7 @@ public class LoginMgr : SingletonMonoBehaviour<LoginMgr> {
 		isLoginRetry = false;
 
 		heartRecoverNum = 0;
+		presentHeartNum = 0;
 
 		now = System.DateTime.Now;
 		lastLogin = GameMgrSingleton<GameMgr>.Instance.gameData.loginTime;
@@ -117,6 +119,12 @@ public class LoginMgr : SingletonMonoBehaviour<LoginMgr> {
 	public int GetHeartRecoverNum()
 	{
 		return heartRecoverNum;
+	}
+
+	// LoginMain が付与するプレゼントのハート数
+	public int GetPresentHeartNum()
+	{
+		return presentHeartNum;
 	}
 
 	public bool IsTweet()
@@ -206,6 +214,7 @@ public class LoginMgr : SingletonMonoBehaviour<LoginMgr> {
 				if(heartCount + num <= 105)
 				{
 					heartCount += num;
+					presentHeartNum += num;
 				}
 				else
 				{
@@ -218,6 +227,7 @@ public class LoginMgr : SingletonMonoBehaviour<LoginMgr> {
 				if(heartCount + num <= 105)
 				{
 					heartCount += num;
+					presentHeartNum += num;
 				}
 				else
 				{

@@ -648,7 +648,7 @@ public class MyPageMain : MonoBehaviour
                 break;
             case 200:
                 //チュートリアル0
-                if (System.Convert.ToInt32(GameMgrSingleton<GameMgr>.Instance.GetTutorialFlag()) < System.Convert.ToInt32(TutorialID.TUTORIAL_MYPAGE_01))
+                if (System.Convert.ToInt32(GameMgrSingleton<GameMgr>.Instance.GetTutorialFlag()) <= System.Convert.ToInt32(TutorialID.TUTORIAL_MYPAGE_01))
                 {
                     step = 11000;
                 }
@@ -1657,7 +1657,7 @@ public class MyPageMain : MonoBehaviour
         TutorialID tutoid = GameMgrSingleton<GameMgr>.Instance.GetTutorialFlag();
         // Each tutorial range loads its own starting parameters. Players at STORY04_12 or later
         // load none.
-        if (tutoid < TutorialID.TUTORIAL_MYPAGE_01)
+        if (tutoid <= TutorialID.TUTORIAL_MYPAGE_01)
         {
             KSStaticData.set_tutorial_start_param_mypage1();
         }

@@ -1099,8 +1099,9 @@ public class TalkMain : MonoBehaviour
 		// The first field is the number of records. Every later index is derived from it, and a
 		// non-numeric value throws here.
 		int End = int.Parse(ScenarioInfo[0]);
-		// A count of 999999 marks placeholder data. In that case, the buffer becomes a single page
-		// holding one fixed line and none of the records are parsed.
+		// A count of 999999 marks placeholder data. In that case, the buffer becomes one page
+		// holding one fixed line, plus the empty last page a script's closing page break leaves,
+		// and none of the records are parsed.
 		if (End == 999999)
 		{
 			debugDataFlag = true;
@@ -1110,6 +1111,7 @@ public class TalkMain : MonoBehaviour
 			TalkScript data = new TalkScript();
 			data.text = "仮データです";
 			page.array.Add(data);
+			scriptBuffer_.Add(new PageScript());
 		}
 
 		if (!debugDataFlag)

@@ -1,6 +1,7 @@
 /// <summary>
-/// MAX_TUTORIAL equals the step count, 16, only while it is last. The order follows the first-play
-/// sequence, so reordering changes which step a saved value means.
+/// MAX_TUTORIAL equals the step count, 16; the aliases after it carry explicit values so that it
+/// stays so. The order follows the first-play sequence, so reordering changes which step a saved
+/// value means.
 /// </summary>
 public enum TutorialID{
 /*00*/TUTORIAL_LOADING,
@@ -20,4 +21,6 @@ public enum TutorialID{
 /*14*/TUTORIAL_SKINSHIP,
 /*15*/TUTORIAL_END,
 /*16*/MAX_TUTORIAL,//チュートリアルの数数
+/*04*/TUTORIAL_STORY01_04 = TUTORIAL_MYPAGE_01,//別名
+/*13*/TUTORIAL_STORY04_12 = TUTORIAL_EPISODE_02,//別名
 }
