@@ -73,7 +73,7 @@ public class LoginMain : MonoBehaviour {
 				break;
 			}
 			heartRecover.gameObject.SetActive(false);
-			// プレゼントのハート: LoginMgr と同じく補充の後、散歩の前 (上限105で保留した分は入る時に)
+			// プレゼントのハート: LoginMgr と同じく補充の後、時間帯ハートの前 (上限105で保留した分は入る時に)
 			GameData data = GameMgrSingleton<GameMgr>.Instance.gameData;
 			data.heartCount += SingletonMonoBehaviour<LoginMgr>.Instance.GetPresentHeartNum();
 			if(SingletonMonoBehaviour<LoginMgr>.Instance.IsLoginRetry())

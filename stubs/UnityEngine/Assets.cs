@@ -28,6 +28,10 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		public string text { get; internal set; }
+
+		internal TextAsset() { }
+		// A text a host registers with Host.RegisterResource.
+		public TextAsset(string text) { this.text = text; }
 	}
 
 	public class AudioClip : Object
