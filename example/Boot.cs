@@ -157,7 +157,8 @@ namespace Example
 			Send(option.bgmSlider.gameObject, option, "UpdateData");
 			Send(option.seSlider.gameObject, option, "TouchReleaseSeSlider");
 			Send(option.voiceSlider.gameObject, option, "TouchReleaseVoiceSlider");
-			Send(option.messageSlider.gameObject, option.messageSlider, "UpdateValue");
+			option.messageSlider.slider.eventReceiver = option.messageSlider.gameObject;
+			option.messageSlider.slider.functionName = "UpdateValue";
 			Send(option.messageSlider.gameObject, option, "UpdateData");
 			Button(option.gameObject, "OptionClose", option, "ClosePopup");
 			Button(option.gameObject, "OptionReset", option, "ResetValue");

@@ -23,7 +23,7 @@ public class MyPageStateControl : MonoBehaviour
 	/// <summary>
 	/// Index 0 is a placeholder so spot ids from SPOT_TABLE index this array directly.
 	/// </summary>
-	private string[] SPOT_NAME = {
+	public static string[] SPOT_NAME = {
 		"",
 		"房间","房间", "公园","公园",
 		"动物园","游乐园","电影院","水族馆","河边","海",

@@ -67,7 +67,8 @@ public class SoundMgr : SingletonMonoBehaviour<SoundMgr>
 	/// </summary>
 	private void Start()
 	{
-
+		// 保存された音量で始める
+		setVolume(GameMgr.Instance.gameData.bgmVolume, GameMgr.Instance.gameData.seVolume, GameMgr.Instance.gameData.voiceVolume);
 	}
 
 	/// <summary>
@@ -457,8 +458,7 @@ public class SoundMgr : SingletonMonoBehaviour<SoundMgr>
 			{
 				// The flag tells Update to drop the clip once the tween volume has reached 0.
 				data.fadeEndFlag = true;
-				// The fade-out always starts at 1.0 rather than the current bgmVolume.
-				data.tweenVolume.from = 1.0f;
+				data.tweenVolume.from = bgmVolume;
 				data.tweenVolume.to = 0.0f;
 				data.tweenVolume.Reset();
 				data.tweenVolume.Play();

@@ -3,11 +3,8 @@ using System.Linq;
 // 会話シーンの開始・終了メッセージ
 public class TalkMessage
 {
-	// 場所名 (LocationID 順)
-	private static string[] PLACE = {
-		"房间", "房间", "公园", "公园", "动物园", "游乐园", "电影院", "水族馆",
-		"河边", "海", "咖啡厅", "街上", "商店街", "神社", "展望台"
-	};
+	// 場所名 (LocationID 順: SPOT_NAME の 0 は空き)
+	private static string[] PLACE = MyPageStateControl.SPOT_NAME.Skip(1).ToArray();
 
 	private static string[] STORY = Enumerable.Range(0, 15).Select(KSStaticData.get_story_title).ToArray();
 	private static string[] SUB = Enumerable.Range(0, 15).Select(i => "番外「" + KSStaticData.get_story_title_sub(i) + "」").ToArray();
