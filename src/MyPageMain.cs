@@ -1958,6 +1958,7 @@ public class MyPageMain : MonoBehaviour
     //openEpisodeButton
     public void pushEpisodeButton(GameObject obj, int epnum)
     {
+        SetSelectEpisodeNum(epnum);
         datetype = 1;
         episodeobj = null;
         substoryobj = null;

@@ -113,7 +113,11 @@ public class TalkChara : UnityEngine.MonoBehaviour
 			}
 		}
 		
-		// 管理用参照の初期化
+		// 管理用参照の初期化 (表示中の立ち絵は隠す)
+		if( this.frontChara != null )
+		{
+			this.frontChara.chara.gameObject.SetActive(false);
+		}
 		this.frontChara = null;
 		this.backChara = null;
 

@@ -2,6 +2,7 @@
 // for one test, and gives the test a player's taps and frames.
 using System;
 using System.IO;
+using System.Reflection;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -19,6 +20,13 @@ public abstract class GameTest : IDisposable
 		Screen.width = 720;
 		Screen.height = 1280;
 		Screen.dpi = 320f;
+		// A fresh app: MyPageMain keeps the story last tapped in a static.
+		Selected(0);
+	}
+
+	protected static void Selected(int story)
+	{
+		typeof(MyPageMain).GetField("selectepisodenum", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, story);
 	}
 
 	protected GameData Data { get { return GameMgr.Instance.gameData; } }

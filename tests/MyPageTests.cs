@@ -2,7 +2,6 @@
 // episodes and side stories, out of hearts, the story list, counters), then the rules under them.
 using System;
 using System.Linq;
-using System.Reflection;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -11,11 +10,6 @@ public class MyPageTests : GameTest
 {
 	static readonly DateTime Day = new DateTime(2020, 5, 2);
 
-	// A fresh app: MyPageMain keeps the last date's story in a static.
-	public MyPageTests()
-	{
-		typeof(MyPageMain).GetField("selectepisodenum", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-	}
 
 	// Past the tutorials and seen just now: no login rewards are due.
 	static void Past(GameData d)
@@ -72,12 +66,14 @@ public class MyPageTests : GameTest
 	{
 		Saved(d => { Past(d); d.episodeCount = 2; d.LF_episode[0] = 4; d.LF_episode[1] = 3; d.LF_episode[2] = 1; });
 		server.QueueReward(ItemID.DROP_UP_COLLECTION, 2);
+		// episode 2's button was the last tapped, before it was read
+		Selected(1);
 		Start();
 		Assert.True(SingletonMonoBehaviour<SoundMgr>.Instance.isPlayingBGM());
 		Assert.Equal("BG", Find<MyPageMain>().ABTex00.mainTexture.name);
 		Assert.Equal(3, Find<StoryBoxMgr>().grid.transform.childCount);
 		// episode 2 (index 1) was read: its clear gives a friendship item
-		Assert.Contains("wnd02_txt: 故事	2章 「有些寂寞的归路」", Boot.Show());
+		Assert.Contains("wnd02_txt: 故事\t2章 「有些寂寞的归路」", Boot.Show());
 		Tap("InfoOk");
 		Assert.Equal(1, Data.itemList[(int)ItemID.FRIEND_UP_FREE]);
 		Assert.Equal(0, Data.starCount);
@@ -276,17 +272,21 @@ public class MyPageTests : GameTest
 		Assert.Equal("3", hearts.heartplus.text);
 		Assert.Equal("99+", Find<StarControl>().starLabel.text);
 		Data.heartCount = 4;
-		Data.starCount = 7;
+		Data.starCount = 100;
 		Host.Step();
 		Assert.Equal(new[] { 1f, 1f, 1f, 1f, 0f, 0f }, hearts.heart.Select(h => h.alpha));
 		Assert.Equal("0", hearts.heartplus.text);
-		Assert.Equal("7", Find<StarControl>().starLabel.text);
+		Assert.Equal("99+", Find<StarControl>().starLabel.text);
 
 		Tap("ButtonDate", 90);
 		Assert.Same(Find<MyPageMain>().ABTex00.mainTexture, Obj("BgLocation").GetComponent<UITexture>().mainTexture);
+		Data.heartCount = 0;
 		Tap("Location1");
 		MyPageHaertControl confirm = Find<MyPageHaertControl>();
-		Assert.Equal(new[] { 1f, 1f, 1f, 1f, 0f, 0f }, new[] { confirm.heart0, confirm.heart1, confirm.heart2, confirm.heart3, confirm.heart4, confirm.heart5 }.Select(h => h.alpha));
+		Assert.All(new[] { confirm.heart0, confirm.heart1, confirm.heart2, confirm.heart3, confirm.heart4, confirm.heart5 }, h => Assert.Equal(0f, h.alpha));
+		Assert.Equal("0", confirm.heartplus.text);
+		Tap("LocationYes");
+		Assert.Equal("99", Find<MyPageStarControl>().starLabel.text);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -372,12 +372,13 @@ public class MyPageTests : GameTest
 		Assert.Equal(2, GameData.loadGameData().LF_subepisode[1]);
 
 		Transform list = Find<StoryBoxMgr>().list.transform;
-		foreach (float y in new[] { 700f, 1701f })
+		// a row is live while the list is within 500 of it
+		foreach (float y in new[] { 699f, 700f, 1100f, 1101f })
 		{
 			list.localPosition = new Vector3(0f, y, 0f);
 			Host.Step();
-			Assert.Equal(new[] { false, y <= 1100f, y <= 1700f }, Enumerable.Range(0, 3).Select(i => Cell(i).dateButton.isEnabled));
-			Assert.Equal(y <= 1700f ? Color.white : new Color(1f, 1f, 0.5f, 1f), Cell(2).background.color);
+			Assert.Equal(new[] { false, y <= 1100f, y >= 700f }, Enumerable.Range(0, 3).Select(i => Cell(i).dateButton.isEnabled));
+			Assert.Equal(y >= 700f ? Color.white : new Color(1f, 1f, 0.5f, 1f), Cell(2).background.color);
 		}
 	}
 
