@@ -405,7 +405,7 @@ namespace UnityEngine
 		static bool Serializable(Type type)
 		{
 			return type.IsPrimitive || type.IsEnum || type.IsValueType || type == typeof(string) || type.IsArray
-				|| typeof(Object).IsAssignableFrom(type) || type.IsSerializable
+				|| typeof(Object).IsAssignableFrom(type) || Attribute.IsDefined(type, typeof(SerializableAttribute))
 				|| (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>));
 		}
 
