@@ -110,7 +110,8 @@ namespace UnityEngine
 					co.done = true;
 					continue;
 				}
-				if (Ready(co)) Advance(co);
+				// What ran or started this frame goes on next frame.
+				if (co.frame < Time.frameCount && Ready(co)) Advance(co);
 			}
 			coroutines.RemoveAll(c => c.done);
 			foreach (AudioSource source in Live<AudioSource>()) source.Tick(Time.deltaTime);
@@ -262,6 +263,7 @@ namespace UnityEngine
 		static void Advance(Coroutine co)
 		{
 			co.wait = null;
+			co.frame = Time.frameCount;
 			while (co.stack.Count > 0)
 			{
 				IEnumerator top = co.stack.Peek();

@@ -199,6 +199,7 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
+		internal int frame;
 		internal bool done;
 	}
 
