@@ -10,20 +10,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public int width;
-		public int height;
-
-		internal static Texture FromPng(string name, byte[] png)
-		{
-			Texture tex = new Texture();
-			tex.name = name;
-			tex.width = (png[16] << 24) | (png[17] << 16) | (png[18] << 8) | png[19];
-			tex.height = (png[20] << 24) | (png[21] << 16) | (png[22] << 8) | png[23];
-			return tex;
-		}
-	}
+	public class Texture : Object { }
 
 	public class TextAsset : Object
 	{
@@ -68,7 +55,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1f;
 		public bool loop;
-		public float time;
+		float time;
 		bool playing;
 		bool paused;
 
@@ -114,7 +101,6 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 center;
-		public Vector3 size = Vector3.one;
 	}
 
 	public static class Resources
@@ -140,7 +126,7 @@ namespace UnityEngine
 				asset.text = File.ReadAllText(pathWithoutExtension + ".txt");
 				return asset;
 			}
-			if (File.Exists(pathWithoutExtension + ".png")) return Texture.FromPng(name, File.ReadAllBytes(pathWithoutExtension + ".png"));
+			if (File.Exists(pathWithoutExtension + ".png")) return new Texture { name = name };
 			if (File.Exists(pathWithoutExtension + ".wav")) return AudioClip.FromWav(name, File.ReadAllBytes(pathWithoutExtension + ".wav"));
 			return null;
 		}

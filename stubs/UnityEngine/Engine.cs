@@ -67,7 +67,6 @@ namespace UnityEngine
 			Application.loadedLevelName = string.Empty;
 			OpenedURLs.Clear();
 			Errors.Clear();
-			Time.time = 0f;
 			Time.frameCount = 0;
 		}
 	}
@@ -89,7 +88,6 @@ namespace UnityEngine
 		{
 			inFrame = true;
 			Time.frameCount++;
-			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour mb in Live<MonoBehaviour>())
 			{
 				if (!mb.started && Runs(mb))
@@ -255,7 +253,6 @@ namespace UnityEngine
 		{
 			if (co.wait is WWW) return ((WWW)co.wait).WaitFrame();
 			if (co.wait is Coroutine) return ((Coroutine)co.wait).done;
-			if (co.wait is WaitForSeconds) return Time.time >= ((WaitForSeconds)co.wait).until;
 			return true;
 		}
 
@@ -286,7 +283,6 @@ namespace UnityEngine
 					co.stack.Push((IEnumerator)y);
 					continue;
 				}
-				if (y is WaitForSeconds) ((WaitForSeconds)y).until = Time.time + ((WaitForSeconds)y).seconds;
 				co.wait = y;
 				return;
 			}

@@ -167,10 +167,9 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
-	public sealed class Transform : Component, IEnumerable
+	public sealed class Transform : Component
 	{
 		internal Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -191,7 +190,6 @@ namespace UnityEngine
 
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 
 	public sealed class Coroutine
@@ -201,13 +199,6 @@ namespace UnityEngine
 		internal object wait;
 		internal int frame;
 		internal bool done;
-	}
-
-	public sealed class WaitForSeconds
-	{
-		internal float seconds;
-		internal float until = -1f;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -37,8 +37,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
-		public static int seed { set { random = new System.Random(value); } }
+		static readonly System.Random random = new System.Random();
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
@@ -46,7 +45,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return 1f / 30f; } }
-		public static float time { get; internal set; }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -61,7 +59,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) { Write(message, false); }
 		public static void Log(object message, Object context) { Write(message, false); }
-		public static void LogWarning(object message) { Write(message, false); }
 		public static void LogError(object message) { Write(message, true); }
 		public static void LogError(object message, Object context) { Write(message, true); }
 		public static void LogException(Exception exception) { Write(exception, true); }
