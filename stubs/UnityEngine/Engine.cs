@@ -391,7 +391,7 @@ namespace UnityEngine
 				bool engineType = t.Namespace == "UnityEngine";
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly) continue;
+					if (f.IsInitOnly) continue;
 					if (!engineType && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					object value = f.GetValue(source);
 					if (!engineType && value != null && !Serializable(value.GetType())) continue;
