@@ -43,6 +43,11 @@ public class GameMgr : GameMgrSingleton<GameMgr> {
 		gameData = GameData.loadGameData();
 	}
 	
+	// 共通の効果音・ボイスはゲーム開始時に一度だけ読む
+	void Start() {
+		StartCoroutine(SingletonMonoBehaviour<SoundMgr>.Instance.AddGroup(SoundGroupID.COMMON));
+	}
+	
 	public TutorialID GetTutorialFlag() {
 		return gameData.tutorialFlag;
 	}

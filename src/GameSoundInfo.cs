@@ -29,7 +29,7 @@ public class GameSoundInfo
 		}
 		else if (name == "COMMON")
 		{
-			heads = new string[]{ "SE_", "JG_" };
+			heads = new string[]{ "SE_", "JG_", "HS_" };
 		}
 		else if (name == "PROLOGUE")
 		{

@@ -204,13 +204,12 @@ public class SystemTests : GameTest
 		Assert.Equal("BGM_006", Music().clip.name);
 		Assert.Equal(0.5f, Music().volume);
 
-		// A bundle with a clip for an SE and a voice too
+		// COMMON (the SEs) was loaded at start; a bundle with a clip for an episode voice too
 		string bundle = Path.Combine(saveDir, "snd", "Sound0");
 		Directory.CreateDirectory(bundle);
 		string wav = Path.Combine(AppContext.BaseDirectory, "stubs", "AssetServer", "Sound0", "BGM_006.wav");
-		foreach (string name in new[] { "BGM_006", "SE_022", "EP1_01" }) File.Copy(wav, Path.Combine(bundle, name + ".wav"));
+		foreach (string name in new[] { "BGM_006", "EP1_01" }) File.Copy(wav, Path.Combine(bundle, name + ".wav"));
 		GameMgr.Instance.assetBundleURL = "file://" + Path.Combine(saveDir, "snd") + "/";
-		Sound.StartCoroutine(Sound.AddGroup(SoundGroupID.COMMON));
 		Sound.StartCoroutine(Sound.AddGroup(SoundGroupID.EPISODE_01));
 		Host.Step(5);
 		Assert.True(Sound.IsEndLoad());
@@ -237,7 +236,7 @@ public class SystemTests : GameTest
 		Host.Step(40);
 		Assert.False(Sound.isEndSE(se));
 		Sound.pauseCancelSE(se);
-		Host.Step(40);
+		Host.Step(70);
 		Assert.True(Sound.isEndSE(se));
 		Assert.Empty(Sound.SeRootGameObject.GetComponentsInChildren<AudioSource>());
 
