@@ -3,6 +3,7 @@
 // and the tests boot and play the same way.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -42,32 +43,37 @@ namespace Example
 			});
 			Host.RegisterScene("MyPage", Scenes.MyPage);
 			Host.RegisterScene("Talk", Scenes.Talk);
+			Host.RegisterScene("MiniGame", Scenes.MiniGame);
 			Application.LoadLevel("MyPage");
 		}
 
-		// A tap reaches an active object through its collider, when the collider is on.
+		// Full-screen colliders the game raises: while active, each takes every tap behind it.
+		static readonly string[] FullScreen = { "PopupFade", "PopupFade2", "TouchBlock" };
+
+		// A tap reaches the named object where a finger could (see Reachable).
 		public static bool Tap(string name)
 		{
-			foreach (GameObject go in Host.SceneObjects())
-			{
-				BoxCollider c = go.GetComponent<BoxCollider>();
-				if (go.name == name && go.activeInHierarchy && c != null && c.enabled)
-				{
-					Host.Click(go);
-					return true;
-				}
-			}
-			return false;
+			GameObject go = Reachable().Find(o => o.name == name);
+			return go != null && Host.Click(go);
+		}
+
+		// A drag: the slider takes the value and reports it, then its release is sent as a tap's.
+		public static bool Slide(string name, float value)
+		{
+			GameObject go = Reachable().Find(o => o.name == name && o.GetComponent<UISlider>() != null);
+			if (go == null) return false;
+			go.GetComponent<UISlider>().value = Mathf.Clamp01(value);
+			return Host.Click(go);
 		}
 
 		/// <summary>
-		/// The screen as text: the scene, each visible label's text, sprite's name and texture's
-		/// name ("object: value"), the objects a tap can reach, and the ad views shown.
+		/// The screen as text: the scene, each visible label's text, sprite's name, texture's name
+		/// and slider's value ("object: value"), the objects a tap can reach, the playing sounds
+		/// ("sound clip volume") and the ad views shown.
 		/// </summary>
 		public static string Show()
 		{
 			StringBuilder sb = new StringBuilder("scene " + Application.loadedLevelName + "\n");
-			List<string> taps = new List<string>();
 			foreach (GameObject go in Host.SceneObjects())
 			{
 				if (!Visible(go)) continue;
@@ -80,15 +86,46 @@ namespace Example
 				{
 					sb.Append("  " + go.name + ": " + s.Replace("\n", " ").Replace("\0", "") + "\n");
 				}
-				BoxCollider c = go.GetComponent<BoxCollider>();
-				if (c != null && c.enabled && go.GetComponent<UIButtonMessage>() != null) taps.Add(go.name);
+				UISlider slider = go.GetComponent<UISlider>();
+				if (slider != null) sb.Append("  " + go.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture) + "\n");
 			}
-			sb.Append("  taps: " + string.Join(" ", taps) + "\n");
+			sb.Append("  taps: " + string.Join(" ", Reachable().ConvertAll(go => go.name)) + "\n");
+			foreach (GameObject go in Host.SceneObjects())
+			{
+				AudioSource a = go.GetComponent<AudioSource>();
+				if (a != null && a.isPlaying) sb.Append("  sound " + a.clip.name + " " + a.volume.ToString("0.00", CultureInfo.InvariantCulture) + "\n");
+			}
 			foreach (iMobile.View v in iMobile.Views)
 			{
 				if (v.visible) sb.Append("  ad " + v.kind + " at " + v.x + "," + v.y + " size " + v.w + "x" + v.h + "\n");
 			}
 			return sb.ToString();
+		}
+
+		// What a tap can reach, as NGUI's camera casts it: a visible button whose collider is on and
+		// no nearer (lower z) than the nearest active full-screen collider.
+		static List<GameObject> Reachable()
+		{
+			float front = float.PositiveInfinity;
+			foreach (GameObject go in Host.SceneObjects())
+			{
+				if (Array.IndexOf(FullScreen, go.name) >= 0 && go.activeInHierarchy) front = Math.Min(front, Depth(go));
+			}
+			List<GameObject> taps = new List<GameObject>();
+			foreach (GameObject go in Host.SceneObjects())
+			{
+				BoxCollider c = go.GetComponent<BoxCollider>();
+				if (c != null && c.enabled && go.GetComponent<UIButtonMessage>() != null && Visible(go) && Depth(go) <= front) taps.Add(go);
+			}
+			return taps;
+		}
+
+		// A collider's world z: the positions up the tree and its centre.
+		static float Depth(GameObject go)
+		{
+			float z = go.GetComponent<BoxCollider>().center.z;
+			for (Transform t = go.transform; t != null; t = t.parent) z += t.localPosition.z;
+			return z;
 		}
 
 		// Active, not shrunk to nothing by a closing tween, and near the centre: panels are parked
@@ -118,14 +155,17 @@ namespace Example
 			Tween<TweenVolume>(sound.bgmAudioSourceB.gameObject, null, null);
 
 			popup = Add<PopupMgr>(null, "PopupMgr");
-			popup.root = Go(popup.gameObject, "PopupRoot");
+			// The popups lie above the page (z -300), the fades in front of all.
+			popup.root = Z(Go(popup.gameObject, "PopupRoot"), -300f);
 			popup.fade = Add<UITexture>(popup.gameObject, "PopupFade");
+			Z(popup.fade.gameObject, -400f).AddComponent<BoxCollider>();
 			popup.fadeAlpha = Tween<TweenAlpha>(popup.fade.gameObject, popup, "FadeEnd");
 			Object.DontDestroyOnLoad(popup);
 
 			second = Add<PopupMgrSecond>(null, "PopupMgrSecond");
-			second.root = Go(second.gameObject, "PopupRoot2");
+			second.root = Z(Go(second.gameObject, "PopupRoot2"), -350f);
 			second.fade = Add<UITexture>(second.gameObject, "PopupFade2");
+			Z(second.fade.gameObject, -450f).AddComponent<BoxCollider>();
 			second.fadeAlpha = Tween<TweenAlpha>(second.fade.gameObject, second, "FadeEnd");
 			Object.DontDestroyOnLoad(second);
 
@@ -189,7 +229,9 @@ namespace Example
 			Button(sample.gameObject, "SampleMessageBoxClose", sample, "CloseMessageBox");
 			Prefab("System/Sample/SampleMessageBox", sample);
 
+			// The info windows and the tutorial guide lie above MyPage's touch block (z -50).
 			InfoWndMain info = Add<InfoWndMain>(null, "InfoWndMain");
+			Z(info.gameObject, -70f);
 			info.windowRoot = Go(info.gameObject, "windowRoot");
 			info.windowScale = Tween<TweenScale>(info.windowRoot, info, "EndScale");
 			info.window01 = Go(info.windowRoot, "window01");
@@ -203,6 +245,7 @@ namespace Example
 			Prefab("System/InfoWndMain", info);
 
 			TutorialMain tutorial = Add<TutorialMain>(null, "TutorialMain");
+			Z(tutorial.gameObject, -80f);
 			tutorial.touch = Button(tutorial.gameObject, "TutorialTouch", tutorial, "OnTouch");
 			tutorial.window = Button(tutorial.gameObject, "TutorialWindow", tutorial, "OnTouch");
 			tutorial.windowScale = Tween<TweenScale>(tutorial.window, tutorial, "EndWindow");

@@ -35,6 +35,13 @@ namespace Example
 			return l;
 		}
 
+		// How near the camera it lies: NGUI's camera looks along +z, so a lower z is in front.
+		public static GameObject Z(GameObject go, float z)
+		{
+			go.transform.localPosition = new Vector3(0f, 0f, z);
+			return go;
+		}
+
 		// What a tap hits: a collider, and a UIButtonMessage sending fn to target.
 		public static void Send(GameObject go, Component target, string fn)
 		{

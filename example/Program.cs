@@ -1,10 +1,11 @@
 // The start: boots the game with the engine stand-in and plays it from standard input.
 //   dotnet run --project example -- [--save DIR] [--platform Android|IPhonePlayer] [--width W]
-//       [--height H] [--dpi D] [--ad]  < commands
+//       [--height H] [--dpi D]  < commands
 // Without --save each run is a new game (the save goes to a temporary folder, removed at the end).
-// Commands, one a line: tap NAME (taps the active object of that name whose collider is on),
-// wait N (runs N frames), show (prints the screen: labels, sprites, textures, what can be tapped
-// and the ad views), quit. Each tap is followed by SETTLE frames. The game's Debug.Log is printed
+// Commands, one a line: tap NAME (taps the object of that name where a finger could), slide NAME
+// VALUE (drags that slider to VALUE, 0 to 1, and lets go), wait N (runs N frames), show (prints
+// the screen: labels, sprites, textures, sliders, what can be tapped, the playing sounds and the
+// ad views), quit. Each tap or slide is followed by SETTLE frames. The game's Debug.Log is printed
 // by the engine as it comes.
 using System;
 using System.Globalization;
@@ -21,7 +22,6 @@ namespace Example
 		{
 			// A new game unless --save names a folder to keep the save in
 			string saveDir = null;
-			bool ad = false;
 			try
 			{
 				for (int i = 0; i < args.Length; i++)
@@ -33,7 +33,6 @@ namespace Example
 						case "--width": Screen.width = int.Parse(args[++i]); break;
 						case "--height": Screen.height = int.Parse(args[++i]); break;
 						case "--dpi": Screen.dpi = float.Parse(args[++i], CultureInfo.InvariantCulture); break;
-						case "--ad": ad = true; break;
 						default: throw new ArgumentException("unknown flag " + args[i]);
 					}
 				}
@@ -41,7 +40,7 @@ namespace Example
 			catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
 			{
 				Console.Error.WriteLine(e.Message);
-				Console.Error.WriteLine("usage: example [--save DIR] [--platform Android|IPhonePlayer] [--width W] [--height H] [--dpi D] [--ad] < commands");
+				Console.Error.WriteLine("usage: example [--save DIR] [--platform Android|IPhonePlayer] [--width W] [--height H] [--dpi D] < commands");
 				return 2;
 			}
 
@@ -50,14 +49,13 @@ namespace Example
 			using (GameServer server = new GameServer())
 			{
 				Boot.Start(saveDir, server);
-				// 広告フラグ (the save's, turned on by --ad) is read when the first scene starts
-				if (ad) GameMgr.Instance.gameData.adFlag = true;
 				Host.Step(SETTLE);
 				string line;
 				int frames;
+				float value;
 				while ((line = Console.ReadLine()) != null)
 				{
-					string[] word = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+					string[] word = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 					if (word.Length == 0 || word[0].StartsWith("#")) continue;
 					Console.WriteLine("> " + line.Trim());
 					if (word[0] == "quit") break;
@@ -68,7 +66,12 @@ namespace Example
 						if (!Boot.Tap(word[1])) Console.WriteLine("nothing to tap: " + word[1]);
 						Host.Step(SETTLE);
 					}
-					else Console.WriteLine("commands: tap NAME, wait N, show, quit");
+					else if (word[0] == "slide" && word.Length == 3 && float.TryParse(word[2], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+					{
+						if (!Boot.Slide(word[1], value)) Console.WriteLine("nothing to slide: " + word[1]);
+						Host.Step(SETTLE);
+					}
+					else Console.WriteLine("commands: tap NAME, slide NAME VALUE, wait N, show, quit");
 				}
 			}
 			if (newGame && Directory.Exists(saveDir)) Directory.Delete(saveDir, true);

@@ -1,4 +1,4 @@
-// The scene builders ("MyPage", "Talk") and the story cell prefab: every object and reference the
+// The scene builders ("MyPage", "Talk", the "MiniGame" stand-in) and the story cell prefab: every object and reference the
 // scripts look up, each button's UIButtonMessage and each tween's receiver.
 using UnityEngine;
 using static Example.Make;
@@ -93,7 +93,7 @@ namespace Example
 
 			// 好感度ダイアログ
 			main.heartdialogRoot = Go(panel, "HeartDialog");
-			GameObject hw = Go(main.heartdialogRoot, "HeartWindow");
+			GameObject hw = Z(Go(main.heartdialogRoot, "HeartWindow"), -60f);
 			main.heartscale = Tween<TweenScale>(hw, main, "endHeartDialogScale");
 			main.resscoreLabel = Label(hw, "resscoreLabel", "");
 			main.resscoreLabel2 = Label(hw, "resscoreLabel2", "");
@@ -102,7 +102,9 @@ namespace Example
 			main.heartmeter = Sprite(hw, "heartmeter", "heart_meter");
 			Button(hw, "HeartDialogClose", main, "closeHeartDialog");
 
-			main.touchblock = Go(panel, "TouchBlock");
+			// In front of the page (its buttons' colliders reach z -15.25); what the game draws
+			// above it lies nearer, and the tutorial moves a button's collider to z -100.
+			main.touchblock = Z(Go(panel, "TouchBlock"), -50f);
 			main.touchblock.AddComponent<BoxCollider>();
 			main.fade = Tween<TweenAlpha>(Add<UITexture>(panel, "Fade").gameObject, main, "FadeEnd");
 			main.mask = Add<UITexture>(panel, "Mask").gameObject;
@@ -300,6 +302,15 @@ namespace Example
 			Button(home.gameObject, "HomeYes", home, "PushYesButton");
 			Button(home.gameObject, "HomeNo", home, "PushNoButton");
 			Fill(talk);
+		}
+
+		// The minigame stand-in (stubs/MiniGame): which minigame, and its two ends.
+		public static void MiniGame()
+		{
+			MiniGameMain game = Add<MiniGameMain>(null, "MiniGameRoot");
+			game.typeLabel = Label(game.gameObject, "MiniGameType", "");
+			Button(game.gameObject, "MiniGameWin", game, "Win");
+			Button(game.gameObject, "MiniGameLose", game, "Lose");
 		}
 
 		static UIImageButton Choice(GameObject parent, string name, Component target, string fn)

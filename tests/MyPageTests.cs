@@ -138,6 +138,7 @@ public class MyPageTests : GameTest
 		Tap("TutorialWindow");
 		Tap("TutorialWindow");
 		Tap("TutorialWindow");
+		Tap("TutorialWindow");
 		Tap("PlusHeartButton");
 		Tap("PlusHeartYes");
 		Assert.Equal(9, Data.heartCount);
@@ -183,6 +184,7 @@ public class MyPageTests : GameTest
 		Assert.Equal(5, Data.heartCount);
 
 		Start();
+		Tap("ScrollBack");
 		Tap("SubstoryButton");
 		Tap("SubstoryYes");
 		Assert.Equal("Talk", Application.loadedLevelName);

@@ -120,7 +120,7 @@ public class TalkTests : GameTest
 		{
 			Host.RegisterResource("Talk/" + tex, new Texture { name = tex });
 		}
-		Tap("ButtonDate");
+		Tap("ButtonDate", 90);
 		Tap("Location1");
 		Tap("LocationYes");
 		Wait("BeginWindow");

@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UISlider: holds the slider's value (0 to 1); a change of value is sent as
-// functionName to eventReceiver, as the slider does when it moves.
+// Stand-in for NGUI's UISlider: holds the slider's value (0 to 1); the value is sent as
+// functionName to eventReceiver once when the slider starts and on each change, as NGUI's does.
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
@@ -8,14 +8,20 @@ public class UISlider : MonoBehaviour
 	public string functionName;
 	[SerializeField] float sliderValue = 1f;
 
+	void Start () { Report(); }
+
 	public float value {
 		get { return sliderValue; }
 		set {
 			if (sliderValue == value) return;
 			sliderValue = value;
-			if (eventReceiver != null && !string.IsNullOrEmpty(functionName)) {
-				eventReceiver.SendMessage(functionName, SendMessageOptions.DontRequireReceiver);
-			}
+			Report();
+		}
+	}
+
+	void Report () {
+		if (eventReceiver != null && !string.IsNullOrEmpty(functionName)) {
+			eventReceiver.SendMessage(functionName, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
