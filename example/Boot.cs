@@ -104,7 +104,7 @@ namespace Example
 
 		// What a tap can reach, as NGUI's camera casts it: a visible button whose collider is on and
 		// no nearer (lower z) than the nearest active full-screen collider.
-		static List<GameObject> Reachable()
+		public static List<GameObject> Reachable()
 		{
 			float front = float.PositiveInfinity;
 			foreach (GameObject go in Host.SceneObjects())

@@ -2,7 +2,9 @@
 // for one test, and gives the test a player's taps and frames.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -52,6 +54,26 @@ public abstract class GameTest : IDisposable
 	{
 		Assert.True(Boot.Tap(name), "nothing to tap: " + name + "\n" + Boot.Show());
 		Host.Step(frames);
+	}
+
+	// A drag of the named slider to value and its release, then frames for the game to answer.
+	protected void Slide(string name, float value, int frames = 30)
+	{
+		Assert.True(Boot.Slide(name, value), "nothing to slide: " + name + "\n" + Boot.Show());
+		Host.Step(frames);
+	}
+
+	// Runs frames, giving the files and replies the game waits on time to arrive, until ok.
+	protected static void Until(Func<bool> ok)
+	{
+		for (DateTime end = DateTime.Now.AddSeconds(5); !ok() && DateTime.Now < end; Thread.Yield()) Host.Step();
+		Assert.True(ok(), Boot.Show());
+	}
+
+	// Until the object can be tapped (a talk runs once TalkSkip can).
+	protected static void Wait(string name)
+	{
+		Until(() => Boot.Reachable().Any(go => go.name == name));
 	}
 
 	public void Dispose()

@@ -92,6 +92,8 @@ public class MyPageTests : GameTest
 	public void Tutorial0GuidesTheFirstDate()
 	{
 		Start();
+		// The touch block keeps the page behind the guide from taps.
+		Assert.False(Boot.Tap("AlbumButton"));
 		Tap("TutorialTouch");
 		Tap("TutorialWindow");
 		Tap("ButtonDate", 120);
@@ -103,6 +105,21 @@ public class MyPageTests : GameTest
 		Tap("LocationYes");
 		Assert.Equal("Talk", Application.loadedLevelName);
 		Assert.Equal(2, Data.location);
+
+		// The tutorial's date, its minigame (won) and end talk, then MyPage's next tutorial.
+		Wait("BeginWindow");
+		Host.Step(40);
+		Tap("BeginWindow", 60);
+		Tap("TutorialPopup2");
+		Tap("TutorialPopup2", 60);
+		Tap("TalkNext");
+		Tap("MiniGameWin");
+		Assert.Equal(TutorialID.TUTORIAL_DATE_02, Data.tutorialFlag);
+		Wait("TalkNext");
+		Tap("TalkNext");
+		Tap("EndWindow", 90);
+		Assert.Equal("MyPage", Application.loadedLevelName);
+		Assert.Equal(TutorialID.TUTORIAL_MYPAGE_02, GameData.loadGameData().tutorialFlag);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -251,14 +268,13 @@ public class MyPageTests : GameTest
 		Assert.True(Cell(14).dateButton.isEnabled);
 
 		MyPageMain main = Find<MyPageMain>();
-		Host.Click(Cell(14).heart.gameObject);
-		Host.Step(30);
+		Tap("ButtonHeart");
 		Assert.Equal("60000", main.resscoreLabel.text);
 		Assert.True(main.heartplusRoot1.activeSelf);
 		Assert.Equal(0.25f, main.heartmeter.fillAmount);
 		Tap("HeartDialogClose");
-		Host.Click(Cell(13).heart.gameObject);
-		Host.Step(30);
+		Tap("ScrollBack");
+		Tap("ButtonHeart");
 		Assert.True(main.heartplusRoot2.activeSelf);
 		Assert.Equal(1f, main.heartmeter.fillAmount);
 		Assert.Empty(Host.Errors);

@@ -47,18 +47,17 @@ public class SystemTests : GameTest
 		Assert.False(File.Exists(SaveFile));
 
 		Tap("MenuButton", 40);
-		op.bgmSlider.value = 0.2f;
-		Tap("bgmSlider");
-		op.seSlider.value = 0.6f;
-		Tap("seSlider");
+		Slide("bgmSlider", 0.2f);
+		Slide("seSlider", 0.6f);
 		Assert.Equal(0.2f, Music().volume);
-		Assert.Equal(0.6f, Sound.seVolume);
-		op.messageSlider.slider.value = 0.6f;
-		Tap("messageSlider");
+		Assert.Contains("sound SE_022 0.60", Boot.Show());
+		Slide("voiceSlider", 0.7f);
+		Assert.Matches("sound HS_0(24|32|43) 0.70", Boot.Show());
+		Slide("messageSlider", 0.6f);
 		Assert.Equal(0.66f, op.messageSlider.slider.value);
 		Tap("OptionClose", 40);
 		GameData saved = GameData.loadGameData();
-		Assert.Equal(new[] { 0.2f, 0.6f, 0.3f }, new[] { saved.bgmVolume, saved.seVolume, saved.voiceVolume });
+		Assert.Equal(new[] { 0.2f, 0.6f, 0.7f }, new[] { saved.bgmVolume, saved.seVolume, saved.voiceVolume });
 		Assert.Equal(2, saved.messageSpeed);
 
 		Tap("MenuButton", 40);
@@ -68,6 +67,14 @@ public class SystemTests : GameTest
 		Assert.Equal(new[] { 0.8f, 1f, 1f }, new[] { saved.bgmVolume, saved.seVolume, saved.voiceVolume });
 		Assert.Equal(3, saved.messageSpeed);
 		Assert.Equal(0.8f, Music().volume);
+
+		// A new player's speed (3: the slider's own start) is kept when only a volume moves.
+		Settled();
+		Start();
+		Tap("MenuButton", 40);
+		Slide("bgmSlider", 0.5f);
+		Tap("OptionClose", 40);
+		Assert.Equal(3, GameData.loadGameData().messageSpeed);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -138,8 +145,11 @@ public class SystemTests : GameTest
 		Tap("ShopStarMainClose", 40);
 		Assert.Equal(PopupMgr.PopupID.ALBUM, Popup.GetPopupIDNow());
 		Data.albumToShopFlag = false;
-		Tap("AlbumMainClose", 40);
-		Assert.True(Shown("MenuButton") && Boot.Tap("MenuButton"));
+		// The closing fade takes every tap while it runs, the page's too.
+		Tap("AlbumMainClose", 20);
+		Assert.True(Shown("MenuButton") && !Boot.Tap("MenuButton"));
+		Host.Step(20);
+		Assert.True(Boot.Tap("MenuButton"));
 		Host.Step(40);
 		Assert.True(Shown("OptionClose"));
 		Tap("OptionClose", 40);

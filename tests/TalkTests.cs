@@ -37,19 +37,6 @@ public class TalkTests : GameTest
 		foreach (string item in items) Assert.True(screen.Contains(item), item + " not in\n" + screen);
 	}
 
-	// Runs frames, giving the files and replies the game waits on time to arrive, until ok.
-	static void Until(Func<bool> ok)
-	{
-		for (DateTime end = DateTime.Now.AddSeconds(5); !ok() && DateTime.Now < end; Thread.Yield()) Host.Step();
-		Assert.True(ok(), Boot.Show());
-	}
-
-	// Until the object can be tapped (a talk runs once TalkSkip can).
-	static void Wait(string name)
-	{
-		Until(() => Host.SceneObjects().Any(go => go.name == name && go.activeInHierarchy && go.GetComponent<BoxCollider>() != null && go.GetComponent<BoxCollider>().enabled));
-	}
-
 	// Until MyPage has settled (sounds loaded, the touch block gone for good); in Talk at once.
 	static void Settle()
 	{
@@ -67,7 +54,7 @@ public class TalkTests : GameTest
 		Settle();
 	}
 
-	// Into Talk with the fields MyPage or the MiniGame set, once the scene has settled; lets the script run 40 frames.
+	// Into Talk with the fields MyPage sets, once the scene has settled; lets the script run 40 frames.
 	void Enter(Action<GameData> edit)
 	{
 		Host.Step(5);
@@ -75,6 +62,14 @@ public class TalkTests : GameTest
 		edit(Data);
 		GameMgr.Instance.EndScene(GameMgr.SceneActionID.ADVANCE, GameMgr.SceneID.TALK);
 		Host.Step();
+		Wait("TalkSkip");
+		Host.Step(40);
+	}
+
+	// A button of the minigame stand-in; back in Talk, lets the script run 40 frames.
+	void MiniGame(string button)
+	{
+		Tap(button, 1);
 		Wait("TalkSkip");
 		Host.Step(40);
 	}
@@ -103,7 +98,8 @@ public class TalkTests : GameTest
 		foreach (string r in reports) Assert.Contains(r, server.Reports);
 	}
 
-	// Job 9: a date's script (speed 0: 4 frames a character), name plate, portraits, background, pages, back, home, auto, skip, MiniGame.
+	// Job 9: a date's script (speed 0: 4 frames a character), name plate, portraits, background, pages, back, home, auto, skip,
+	// MiniGame lost: the miss script, and nothing added.
 	[Fact]
 	public void DateTalkPlaysScriptThenMiniGame()
 	{
@@ -158,6 +154,13 @@ public class TalkTests : GameTest
 		Assert.Equal("第二页\n", Text());
 		Assert.Equal("MiniGame", Leave("TalkSkip"));
 		Assert.Equal(0, Data.minigameType);
+		int friendship = Data.friendshipNowCount;
+		MiniGame("MiniGameLose");
+		Tap("TalkSkip");
+		Sees("EndWindowLabel: 公园约会失败…");
+		Assert.Equal("MyPage", Leave("EndWindow"));
+		Assert.Equal(friendship, Data.friendshipNowCount);
+		Assert.All(Data.collectionList, c => Assert.Equal(0, c));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -255,7 +258,7 @@ public class TalkTests : GameTest
 		Assert.Equal(1, Data.minigameType);
 		Assert.Equal(12, Data.episodeCount);
 
-		Enter(d => d.talkPart = 1);
+		MiniGame("MiniGameWin");
 		Tap("TalkSkip");
 		Sees("SelectUp: sentaku02");
 		Assert.DoesNotContain("SelectDown", Boot.Show());
@@ -284,7 +287,7 @@ public class TalkTests : GameTest
 		Assert.Empty(Host.Errors);
 	}
 
-	// A won date (score capped, episode and side story unlocked), an episode end (next story, still), a side-story end.
+	// A date won in the minigame (score capped, its piece completes the collection: episode and side story unlocked), an episode end (next story, still), a side-story end.
 	[Fact]
 	public void GameFlagsAfterDateEpisodeAndSideStory()
 	{
@@ -292,12 +295,20 @@ public class TalkTests : GameTest
 		{
 			d.episodeCount = 2;
 			d.friendshipNowCount = KSStaticData.get_story_friendship_max(2) - 10;
-			for (int i = 10; i < 15; i++) d.collectionList[i] = 1;
+			for (int i = 10; i < 14; i++) d.collectionList[i] = 1;
 		});
-		Enter(d => { d.talkType = 0; d.talkPart = 1; d.isClear = true; d.score = 50; d.storyCount = 2; });
+		Tap("ButtonDate", 90);
+		Tap("Location1");
+		Tap("LocationYes");
+		Wait("BeginWindow");
+		Host.Step(40);
+		Tap("BeginWindow");
+		Assert.Equal("MiniGame", Leave("TalkSkip"));
+		MiniGame("MiniGameWin");
+		Assert.Equal(1, Data.collectionList[14]);
 		Assert.Equal("仮データです", Text());
 		Tap("TalkSkip");
-		Sees("EndWindowLabel: 房间约会成功！");
+		Sees("约会成功！");
 		Assert.Equal("MyPage", Leave("EndWindow"));
 		Assert.Equal(Data.friendshipMaxCount, Data.friendshipNowCount);
 		Assert.Equal(1, Data.LF_episode[2]);
