@@ -1,5 +1,5 @@
-// The scene builders ("MyPage", "Talk", the "MiniGame" stand-in) and the story cell prefab: every object and reference the
-// scripts look up, each button's UIButtonMessage and each tween's receiver.
+// The scene builders ("MyPage", "Talk", the "MiniGame" stand-in) and the story cell prefab: every
+// object and reference the scripts look up, each button's UIButtonMessage and each tween's receiver.
 using UnityEngine;
 using static Example.Make;
 
