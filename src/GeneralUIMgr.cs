@@ -148,6 +148,7 @@ public class GeneralUIMgr : SingletonMonoBehaviour<GeneralUIMgr> {
 
 		if(isCreate){
 			iMobile.showIMobileAdView(iMobileViewId);
+			active = true;
 		}else if(iMobileViewId == IMOBILE_ID_DEFAULT){
 			Debug.Log("【GeneralUIMgr】ShowAD");
 			if(Application.platform == RuntimePlatform.IPhonePlayer){

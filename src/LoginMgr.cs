@@ -34,7 +34,7 @@ public class LoginMgr : SingletonMonoBehaviour<LoginMgr> {
 	void Update () {
 	}
 
-	void onDestroy () {
+	void OnDestroy () {
 		onDestory ();
 	}
 

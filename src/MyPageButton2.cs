@@ -95,8 +95,8 @@ public class MyPageButton2 : MonoBehaviour
                     index++;
                     count = 0;
 
-                    // After the first footprint, the sequence moves to the waiting state.
-                    if (index >= 1)
+                    // After the last footprint, the sequence moves to the waiting state.
+                    if (index >= footArray.Length)
                     {
                         state = 1;
                     }

@@ -130,10 +130,9 @@ public class MyPageMain : MonoBehaviour
     System.Collections.IEnumerator InitTexture()
     {
         textureLoadFlag = true;
-        StartCoroutine(GameMgrSingleton<GameMgr>.Instance.setTextureFromAssetBundle(ABTex00, "BG"));
+        // Waits for the bundle load to end (texture set, or the error dialog shown).
+        yield return StartCoroutine(GameMgrSingleton<GameMgr>.Instance.setTextureFromAssetBundle(ABTex00, "BG"));
 
-        // The loop tests the field reference, not whether the texture has arrived, so it ends on
-        // the first check whenever ABTex00 is assigned.
         while (ABTex00 == null)
         {
             yield return null;

@@ -718,13 +718,13 @@ public class MyPageStateControl : MonoBehaviour
 			if (!ppendscale) {
 				break;
 			}
-			// stateEpisodeConf and stateSubstoryConf are not deactivated here, so those two panels
-			// stay active after their close animation.
 			stateConfirmation.SetActive(false);
 			stateUseStar.SetActive(false);
 			stateBuyStar.SetActive(false);
 			statePlusHeart.SetActive(false);
 			statePlusHeartMax.SetActive(false);
+			stateEpisodeConf.SetActive(false);
+			stateSubstoryConf.SetActive(false);
 			
 			myPageMain.CutTouchBlock();
 			myPageMain.ClosedPopup();

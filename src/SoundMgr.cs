@@ -79,7 +79,7 @@ public class SoundMgr : SingletonMonoBehaviour<SoundMgr>
 		//音を止める
 		stopBGM();
 		stopSEAll();
-		for(int i = 0; i < audioSourceSeArray.Count; i++)
+		for(int i = audioSourceSeArray.Count - 1; i >= 0; i--)
 		{
 			AudioSource aSource = audioSourceSeArray[i].audioSource;
 	        audioSourceSeArray.RemoveAt(i);
@@ -181,7 +181,7 @@ public class SoundMgr : SingletonMonoBehaviour<SoundMgr>
 
 			string path = url[i];
 
-			while (!Caching.enabled && !Caching.ready)
+			while (Caching.enabled && !Caching.ready)
 	        {
 	            yield return null;
 	        }
@@ -516,7 +516,7 @@ public class SoundMgr : SingletonMonoBehaviour<SoundMgr>
 			return false;
 		}
 		//同じクリップなら
-		if(audioSourceBgmArray[bgmIndex].audioSource.clip.name == info.clip.name)
+		if(audioSourceBgmArray[bgmIndex].audioSource.clip != null && audioSourceBgmArray[bgmIndex].audioSource.clip.name == info.clip.name)
 		{
 			return !audioSourceBgmArray[bgmIndex].audioSource.isPlaying;
 		}
@@ -674,7 +674,7 @@ public class SoundMgr : SingletonMonoBehaviour<SoundMgr>
 				//止めて
 				if(data.fadeFlag == true)
 				{
-					data.tweenVolume.from = 1.0f;
+					data.tweenVolume.from = seVolume;
 					data.tweenVolume.to = 0.0f;
 					data.tweenVolume.Reset();
 					data.tweenVolume.Play();
@@ -798,7 +798,7 @@ public class SoundMgr : SingletonMonoBehaviour<SoundMgr>
 			return false;
 		}
 		//同じクリップなら
-		if(voiceAudioSource.clip.name == info.clip.name)
+		if(voiceAudioSource.clip != null && voiceAudioSource.clip.name == info.clip.name)
 		{
 			return !voiceAudioSource.isPlaying;
 		}

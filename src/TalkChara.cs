@@ -172,9 +172,10 @@ public class TalkChara : UnityEngine.MonoBehaviour
 					{
 						if( data.pauseID == splitStr[0] )
 						{
-							// 裏立ち絵が残っていた場合は無視する
+							// 裏立ち絵が残っていた場合は非表示にする
 							if( this.backChara != null )
 							{
+								this.backChara.chara.gameObject.SetActive(false);
 							}
 							
 							// 裏立ち絵にセット
@@ -205,6 +206,11 @@ public class TalkChara : UnityEngine.MonoBehaviour
 				{
 					if( data.pauseID == splitStr[0] )
 					{
+						// 表示途中の裏立ち絵は非表示にする
+						if( this.backChara != null )
+						{
+							this.backChara.chara.gameObject.SetActive(false);
+						}
 						this.backChara = data;
 						this.backChara.chara.gameObject.SetActive(true);
 						this.StartCoroutine(this.backChara.chara.SetImage(id));
@@ -244,6 +250,8 @@ public class TalkChara : UnityEngine.MonoBehaviour
 	{
 		frontChara = null;
 		backChara = null;
+		// 演出中でも止める
+		state = 0;
 		
 		foreach( Data data in charaArray )
 		{

@@ -146,6 +146,7 @@ public class TalkSelectWindow : MonoBehaviour
 		imageAlpha.Play ();
 		isEndFlag = false;
 		pushFlag = false;
+		timeCount = 0;
 
 		SingletonMonoBehaviour<SoundMgr>.Instance.playSE( GameSoundID.SE_022 );
 			
@@ -215,8 +216,7 @@ public class TalkSelectWindow : MonoBehaviour
 		} else if (state == 3) {
 			isEndFlag = true;
 		} else if( state == 100 ) {
-			// timeCount is never reset, so only the first window waits about 16 frames; later
-			// calls start the close on the next frame.
+			// Waits about 16 frames after the press before the close starts.
 			timeCount++;
 			if( timeCount > 15 ) {
 				bg.from = 0.5f;

@@ -194,6 +194,8 @@ public class MyPageTests : GameTest
 		Saved(d => { Past(d); d.episodeCount = 1; d.friendshipNowCount = 5000; d.LF_episode[0] = 4; d.LF_episode[1] = 2; d.LF_subepisode[0] = 2; });
 		Start();
 		Tap("ButtonEpisode", 60);
+		// every footprint is shown before the popup opens
+		Assert.All(Find<MyPageButton2>(b => b.footArray[0].activeSelf).footArray, f => Assert.True(f.activeSelf));
 		Tap("EpisodeYes");
 		Assert.Equal("Talk", Application.loadedLevelName);
 		Assert.Equal(1, Data.talkType);

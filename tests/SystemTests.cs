@@ -239,6 +239,11 @@ public class SystemTests : GameTest
 		Assert.Equal(0.5f, Music().volume);
 		Sound.pauseBGM();
 		Assert.False(Sound.isPlayingBGM());
+		// asked after the music was stopped, and before any voice: not the clip asked for
+		Sound.playBGM(GameSoundID.BGM_006);
+		Sound.stopBGM();
+		Assert.False(Sound.isEndBGM(GameSoundID.BGM_006));
+		Assert.False(Sound.isEndVOICE(GameSoundID.EP1_01));
 
 		int se = Sound.playSE(GameSoundID.SE_022);
 		Assert.Equal(0.4f, Sound.SeRootGameObject.GetComponentsInChildren<AudioSource>().Single().volume);

@@ -287,6 +287,29 @@ public class TalkTests : GameTest
 		Assert.Empty(Host.Errors);
 	}
 
+	// Portraits: a second pose during a fade-in leaves no half-faded first one; a release mid-fade stops the fade.
+	[Fact]
+	public void PortraitFadesLeaveNoGhostAndStopOnRelease()
+	{
+		Past(d => { });
+		Enter(d => d.talkType = 2);
+		TalkChara chara = Host.SceneObjects().Select(go => go.GetComponent<TalkChara>()).First(c => c != null);
+		chara.Init(new System.Collections.Generic.List<CharaID> { CharaID.STAND_NORMAL, CharaID.SIDE_NORMAL });
+		Host.Step(2);
+		chara.ChangeChara(CharaID.STAND_NORMAL);
+		Host.Step(5);
+		chara.ChangeChara(CharaID.SIDE_NORMAL);
+		Host.Step(30);
+		Assert.True(chara.IsDone());
+		Assert.Single(chara.GetComponentsInChildren<Chara>());
+
+		chara.ChangeChara(CharaID.STAND_SMILE);
+		Host.Step(5);
+		chara.Release();
+		Host.Step(2);
+		Assert.Empty(Host.Errors);
+	}
+
 	// A date won in the minigame (score capped, its piece completes the collection: episode and side story unlocked), an episode end (next story, still), a side-story end.
 	[Fact]
 	public void GameFlagsAfterDateEpisodeAndSideStory()
