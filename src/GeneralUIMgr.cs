@@ -268,7 +268,7 @@ public class GeneralUIMgr : SingletonMonoBehaviour<GeneralUIMgr> {
 				}else if(type == ADType.ICON){
 					int y = 0;
 					
-					float density = (float)Screen.dpi;
+					float density = Screen.dpi;
 					// Converts pixels to dp with dpi/160. The 57-dp icon height becomes pixels,
 					// and the results are divided back into dp.
 					float rate = density/160;

@@ -322,7 +322,7 @@ public class KSStaticData : MonoBehaviour
 		// Out-of-range indices are clamped, not rejected. For example, -3 gives "land_kn", and any
 		// index of BG_TYPE_MAX - 1 or more gives the last entry, "sea_n".
 		if( index < 0 ) index = 0;
-		if( index >= (int)( (int)BG_TYPE.BG_TYPE_MAX - 1 ) ) index = (int)( (int)BG_TYPE.BG_TYPE_MAX - 1 ) ;
+		if( index >= (int)BG_TYPE.BG_TYPE_MAX - 1 ) index = (int)BG_TYPE.BG_TYPE_MAX - 1 ;
 		return BG_NAME_TABLE[ index ];
 	}
 	/**
@@ -332,7 +332,7 @@ public class KSStaticData : MonoBehaviour
 	 */
 	public static string get_minigame_bg_name( int index ) {
 		if( index < 0 ) index = 0;
-		if( index >= (int)( (int)BG_TYPE.BG_TYPE_MAX - 1 ) ) index = (int)( (int)BG_TYPE.BG_TYPE_MAX - 1 ) ;
+		if( index >= (int)BG_TYPE.BG_TYPE_MAX - 1 ) index = (int)BG_TYPE.BG_TYPE_MAX - 1 ;
 		// The clamp uses the BG_TYPE bounds, so this table must be at least as long as
 		// BG_NAME_TABLE.
 		return MINIGAME_BG_NAME_TABLE[ index ];
